@@ -1,0 +1,25 @@
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
+{
+    /// <summary>
+    /// Builder mode; the process-wide default is Engineering.
+    /// </summary>
+    public enum BuilderOperationMode
+    {
+        CustomBuilder = 0,
+        Engineering
+    }
+
+	/// <summary>
+	/// Holds the current builder mode in a static field, so one value applies to the whole process.
+	/// </summary>
+	public sealed class BuilderOperation
+	{
+		private static BuilderOperationMode currentMode = BuilderOperationMode.Engineering;
+
+        public static BuilderOperationMode Mode
+		{
+			get{ return currentMode;}
+			set{ currentMode = value;}
+		}
+	}
+}
