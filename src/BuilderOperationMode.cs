@@ -2,11 +2,19 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 {
     /// <summary>
     /// Builder mode; the process-wide default is Engineering.
+    /// Builder view operation mode value.
     /// </summary>
     public enum BuilderOperationMode
     {
         CustomBuilder = 0,
-        Engineering
+        /// <summary>
+        /// Default is zero, so an unset mode is not Engineering.
+        /// </summary>
+        Default = 0,
+        /// <summary>
+        /// Engineering view operation mode.
+        /// </summary>
+        Engineering = 1
     }
 
 	/// <summary>

@@ -8,10 +8,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
     public class CommonProperties
     {
         /// <summary>
-        /// Metadata default is null although the type is uint.
+        /// Metadata default is 0, a value of the property's type uint.
         /// </summary>
         public static DependencyProperty ComponentIDProperty =
-            DependencyProperty.RegisterAttached("ComponentID", typeof(uint), typeof(CommonProperties), new PropertyMetadata(null));
+            DependencyProperty.RegisterAttached("ComponentID", typeof(uint), typeof(CommonProperties), new PropertyMetadata((uint)0));
 
         public static uint GetComponentID(DependencyObject obj)
         {

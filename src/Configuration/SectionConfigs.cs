@@ -79,6 +79,37 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
     }
 
     /// <summary>
+    /// One &lt;setting&gt; element: its key, its value and the data type of the value.
+    /// </summary>
+    public class Setting : ConfigurationElement
+    {
+        public Setting()
+        {
+        }
+
+        [ConfigurationProperty("key", IsKey = true)]
+        public string Key
+        {
+            get { return (string)base["key"]; }
+            set { base["key"] = value; }
+        }
+
+        [ConfigurationProperty("value")]
+        public string Value
+        {
+            get { return (string)base["value"]; }
+            set { base["value"] = value; }
+        }
+
+        [ConfigurationProperty("dataType")]
+        public string DataType
+        {
+            get { return (string)base["dataType"]; }
+            set { base["dataType"] = value; }
+        }
+    }
+
+    /// <summary>
     /// Collection of &lt;typeConfig&gt; elements, keyed by type name.
     /// </summary>
     public class TypeConfigSet : ConfigurationElementCollection
