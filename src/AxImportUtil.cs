@@ -189,10 +189,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 		/// </summary>
 		private static string GetDestinationFolder()
 		{
-			NameValueCollection appSettings = ConfigurationManager.AppSettings;
 			string destinationFolder;
 			try
 			{
+				NameValueCollection appSettings = ConfigurationManager.AppSettings;
 				string product = appSettings["CurrentProduct"];
 				string arxFolder = appSettings["AxFolder"];
 				if (string.IsNullOrEmpty(product) || string.IsNullOrEmpty(arxFolder))

@@ -209,7 +209,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 
             string[] relativePaths = AppDomain.CurrentDomain.RelativeSearchPath.Split(
                 new char[] { Path.PathSeparator }, StringSplitOptions.RemoveEmptyEntries);
-            string baseDir = Path.GetFullPath(Assembly.GetExecutingAssembly().Location);
+            string baseDir = Path.GetDirectoryName(Path.GetFullPath(Assembly.GetExecutingAssembly().Location));
 
             foreach (string searchPath in relativePaths)
             {
@@ -217,14 +217,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 
                 try
                 {
+                    string probingFolder = searchPath;
                     if (!Path.IsPathRooted(searchPath))
                     {
-                        // The combined path is not kept, so searchPath stays relative and
-                        // DirectoryInfo resolves it against the current working directory.
-                        Path.Combine(baseDir, searchPath);
+                        // A relative entry resolves against this assembly's folder.
+                        probingFolder = Path.Combine(baseDir, searchPath);
                     }
 
-                    DirectoryInfo probingPath = new DirectoryInfo(searchPath);
+                    DirectoryInfo probingPath = new DirectoryInfo(probingFolder);
                     probingPaths.Add(probingPath);
                 }
                 catch (Exception ex)

@@ -17,17 +17,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 		private static string _packageName;
 
 		/// <summary>
-		/// Missing CurrentProduct or GraphicPackage falls back to Platform/Graphic with this
-		/// assembly's folder. Other exceptions are not caught.
+		/// Missing CurrentProduct or GraphicPackage, or a config file that cannot be read, falls
+		/// back to Platform/Graphic with this assembly's folder. Other exceptions are not caught.
 		/// </summary>
 		static ProductEnvironment()
         {
-            NameValueCollection appSettings = ConfigurationManager.AppSettings;
 			string product;
 			string package;
 			string productPackageFolder = null;
 			try
 			{
+				NameValueCollection appSettings = ConfigurationManager.AppSettings;
 				product = appSettings["CurrentProduct"];
 				package = appSettings["GraphicPackage"];
 				if (string.IsNullOrEmpty(product) || string.IsNullOrEmpty(package))

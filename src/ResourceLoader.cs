@@ -47,8 +47,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
                 {
                     // If the resource is missing, GetManifestResourceStream returns null and
                     // XmlReader.Create throws; the null check below cannot catch that case.
-                    XmlReader xmlReader = XmlReader.Create(sourceAssembly.GetManifestResourceStream(xamlFileName));
-
+                    // CloseInput makes disposing the reader close the resource stream as well.
+                    using (XmlReader xmlReader = XmlReader.Create(sourceAssembly.GetManifestResourceStream(xamlFileName), new XmlReaderSettings { CloseInput = true }))
                     if (null != xmlReader)
                     {
                         ResourceDictionary resDict = XamlReader.Load(xmlReader) as ResourceDictionary;

@@ -34,9 +34,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 
             IntPtr hwnd = source.Handle;
 
-            // WorkingArea excludes the taskbar and is in device pixels, while the parent position
-            // is in WPF units; at DPI scales above 100% the two do not match.
-            System.Drawing.Rectangle inBoundsScreen = Screen.FromHandle(hwnd).WorkingArea;
+            // WorkingArea excludes the taskbar; it and the parent position are in device pixels,
+            // so both are turned into WPF units, as the sizes are, before they are compared.
+            Matrix fromDevice = source.CompositionTarget.TransformFromDevice;
+            parentLeftTopPosition = fromDevice.Transform(parentLeftTopPosition);
+            Rect inBoundsScreen = ToDeviceIndependent(Screen.FromHandle(hwnd).WorkingArea, fromDevice);
 
             // Relative display of the current screen between the position of the upper right corner of the parent, 
             // if the right border beyond the current screen position, then the left side right to the right of the parent. 
@@ -55,9 +57,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         /// <param name="leftOfChild">left position</param>
         /// <param name="topOfChild">Top position</param>
         /// <param name="childSize">Size position</param>
-        /// <param name="screenWorkingArea">The screen working area</param>
+        /// <param name="screenWorkingArea">The screen working area, in WPF units</param>
         /// <returns>The Point after the correct</returns>
-        private static Point AdjustChildWindowPosition(double leftOfChild, double topOfChild, Size childSize, System.Drawing.Rectangle screenWorkingArea)
+        private static Point AdjustChildWindowPosition(double leftOfChild, double topOfChild, Size childSize, Rect screenWorkingArea)
         {
             // Check the top position in the Screen Area, Move the child window's position into the screen
             if (topOfChild + childSize.Height > screenWorkingArea.Bottom)
@@ -87,6 +89,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         }
 
         /// <summary>
+        /// Turns a working area in device pixels into WPF units.
+        /// </summary>
+        private static Rect ToDeviceIndependent(System.Drawing.Rectangle workingArea, Matrix fromDevice)
+        {
+            return new Rect(fromDevice.Transform(new Point(workingArea.Left, workingArea.Top)),
+                fromDevice.Transform(new Point(workingArea.Right, workingArea.Bottom)));
+        }
+
+        /// <summary>
         /// Get the center position of the child panel's relative to parent panel
         /// </summary>
         /// <param name="parent">The panel</param>
@@ -105,7 +116,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
             // presentation parent window is displayed in the center of
             HwndSource source = PresentationSource.FromVisual(parent) as HwndSource;
             IntPtr hwnd = source.Handle;
-            System.Drawing.Rectangle inBoundsScreen = Screen.FromHandle(hwnd).WorkingArea;
+            Matrix fromDevice = source.CompositionTarget.TransformFromDevice;
+            parentLeftTopPosition = fromDevice.Transform(parentLeftTopPosition);
+            Rect inBoundsScreen = ToDeviceIndependent(Screen.FromHandle(hwnd).WorkingArea, fromDevice);
 
             // Relative display of the current screen at the center of the parent
             double left = parentLeftTopPosition.X + parent.RenderSize.Width / 2 - childSize.Width / 2;

@@ -33,7 +33,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Tests
             using (IsolatedDomain domain = new IsolatedDomain("Shared=host"))
             {
                 domain.Write(IsolatedDomain.LibraryConfig, "<configuration>" + Sections + Components +
-                    "<appSettings><add key=\"Shared\" value=\"library\" /></appSettings></configuration>");
+                    "<appSettings><add key=\"Shared\" value=\"library\" /><add key=\"LibraryOnly\" value=\"library\" /></appSettings></configuration>");
 
                 string[] result = (string[])domain.Run(() =>
                 {
@@ -42,11 +42,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Tests
                     {
                         section.ComponentCollectionSet.Count.ToString(),
                         LibraryConfiguration.AppSettings["Shared"],
+                        LibraryConfiguration.AppSettings["LibraryOnly"],
                         (LibraryConfiguration.GetSection("") == null).ToString()
                     };
                 });
 
-                Assert.Equal(new[] { "2", "host", "True" }, result);
+                Assert.Equal(new[] { "2", "host", "library", "True" }, result);
             }
         }
 

@@ -90,23 +90,27 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         }
 
         /// <summary>
-        /// Returns defaultValue for an empty or unknown key. The read takes no lock.
+        /// Returns defaultValue for an empty or unknown key. The read takes the cache lock, as Read
+        /// changes the cache under it.
         /// </summary>
         public static object GetvalueByKey(string key, object defaultValue)
         {
-            if (string.IsNullOrEmpty(key) || !ConfigurationsCache.ContainsKey(key))
+            lock (ConfigurationsCache)
             {
-                return defaultValue;
-            }
+                if (string.IsNullOrEmpty(key) || !ConfigurationsCache.ContainsKey(key))
+                {
+                    return defaultValue;
+                }
 
-            ConfigurationItem configurationItem;
-            bool pass = ConfigurationsCache.TryGetValue(key, out configurationItem);
-            if (!pass)
-            {
-                return defaultValue;
-            }
+                ConfigurationItem configurationItem;
+                bool pass = ConfigurationsCache.TryGetValue(key, out configurationItem);
+                if (!pass)
+                {
+                    return defaultValue;
+                }
 
-            return configurationItem.Value;
+                return configurationItem.Value;
+            }
         }
 
         /// <summary>
@@ -117,7 +121,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
             get
             {
                 PrepareConfigSystem();
-                return System.Configuration.ConfigurationManager.AppSettings;
+                return s_appSettings;
             }
         }
 
@@ -172,16 +176,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         }
        
         /// <summary>
-        /// Copies values only for keys missing or empty in the host's settings, so the host
-        /// configuration wins.
+        /// Copies the host's settings, which are read-only, then adds values only for keys missing
+        /// or empty there, so the host configuration wins.
         /// </summary>
         private static void InjectAppSettings()
         {
+            s_appSettings = new NameValueCollection(System.Configuration.ConfigurationManager.AppSettings);
             foreach (string key in s_internalConfig.AppSettings.Settings.AllKeys)
             {
-                if (string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings[key]))
+                if (string.IsNullOrEmpty(s_appSettings[key]))
                 {
-                    System.Configuration.ConfigurationManager.AppSettings[key] = s_internalConfig.AppSettings.Settings[key].Value;
+                    s_appSettings[key] = s_internalConfig.AppSettings.Settings[key].Value;
                 }
             }
         }
@@ -199,13 +204,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         }
 
         /// <summary>
-        /// Removes keys previously added by the same provider, so the provider can reload; collects
-        /// keys owned by other providers. Example: on conflict with "A" and "B", the message is
-        /// "Conflicted Key(s) found: A,B,".
+        /// Removes keys previously added by the same provider, so the provider can reload, unless
+        /// keys owned by other providers are found; collects those. Example: on conflict with "A"
+        /// and "B", the message is "Conflicted Key(s) found: A,B,".
         /// </summary>
         static bool ResolveConflictKey(string providerName, SortedDictionary<string, object>.KeyCollection Keys, out string conflictedKeysExceptionMessage)
         {
             StringBuilder conflictedKeys = new StringBuilder();
+            List<string> ownKeys = new List<string>();
             bool noConflict = true;
             conflictedKeysExceptionMessage = "";
             foreach (var key in Keys)
@@ -218,7 +224,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                     {
                         if (pass == true && registerdConfigurationItem == null || (string.Compare(registerdConfigurationItem.ProviderName, providerName, true) == 0))
                         {
-                            ConfigurationsCache.Remove(key);
+                            ownKeys.Add(key);
                         }
                         else
                         {
@@ -233,6 +239,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
             {
                 conflictedKeysExceptionMessage = conflictedKeys.Insert(0, "Conflicted Key(s) found: ").ToString();
             }
+            else
+            {
+                ownKeys.ForEach(key => ConfigurationsCache.Remove(key));
+            }
             return noConflict;
         }
 
@@ -242,6 +252,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         private static object s_initLock = new object();
         private static InitState s_initState = InitState.NotStarted;
         private static System.Configuration.Configuration s_internalConfig;
+        private static NameValueCollection s_appSettings;
         private static SortedDictionary<string, ConfigurationItem> ConfigurationsCache = new SortedDictionary<string, ConfigurationItem>();
 
         /// <summary>
