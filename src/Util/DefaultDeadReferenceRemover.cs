@@ -21,7 +21,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Util
         /// <summary>
         /// The minimum memory size from last cleanup the entry. 
         /// </summary>
-        private const long MemorySizeInterval = 131072; //512 * 256;
+        private const long MemorySizeInterval = ContainerSizeInterval * SizePerEntry;
 
         /// <summary>
         /// Container size at last cleanup.
