@@ -194,8 +194,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 			{
 				NameValueCollection appSettings = ConfigurationManager.AppSettings;
 				string product = appSettings["CurrentProduct"];
-				string arxFolder = appSettings["AxFolder"];
-				if (string.IsNullOrEmpty(product) || string.IsNullOrEmpty(arxFolder))
+				string axFolder = appSettings["AxFolder"];
+				if (string.IsNullOrEmpty(product) || string.IsNullOrEmpty(axFolder))
 				{
 					CommonLoger.Instance.Warn("ActiveX Import destination folder not found in configuration file");
 					destinationFolder = GetDefaultPath();
@@ -205,7 +205,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 					string programFiles = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
 					destinationFolder = string.Concat(
 								 programFiles, @"\WELBETOR\IA\iPCS\Products\",
-								 product, @"\Program\", arxFolder);
+								 product, @"\Program\", axFolder);
 				}
 			}
 			catch (ConfigurationErrorsException cex)

@@ -135,14 +135,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         {
             // Entries are separated by ';', the Windows path separator, and empty entries are
             // dropped, so "a;;b" gives two folders.
-            string[] desntRelatedPaths =
+            string[] destnRelativePaths =
                 strDestnConfig.Split(new char[] { Path.PathSeparator }, StringSplitOptions.RemoveEmptyEntries);
 
             // Relative folders resolve under Program Files, then the product's Program folder.
             string destnBasePath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)
                 + @"\WELBETOR\IA\iPCS\Products\" + productName + @"\Program\";
 
-            return GetDestinationFolders(desntRelatedPaths, destnBasePath);
+            return GetDestinationFolders(destnRelativePaths, destnBasePath);
         }
 
         /// <summary>
@@ -259,11 +259,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         /// <returns>List holding the default destination path</returns>
         private static List<string> GetDefaultPath()
         {
-            Assembly thisView = Assembly.GetExecutingAssembly();
-            FileInfo viewFileInfo = new FileInfo(thisView.Location);
-            List<string> destManagerFqnCache = new List<string>();
-            destManagerFqnCache.Add(Path.Combine(viewFileInfo.DirectoryName, DefaultDestnPath));
-            return destManagerFqnCache; 
+            Assembly thisAssembly = Assembly.GetExecutingAssembly();
+            FileInfo assemblyFileInfo = new FileInfo(thisAssembly.Location);
+            List<string> defaultPaths = new List<string>();
+            defaultPaths.Add(Path.Combine(assemblyFileInfo.DirectoryName, DefaultDestnPath));
+            return defaultPaths; 
         }
 
         #region Private Data Members

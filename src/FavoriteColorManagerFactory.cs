@@ -119,7 +119,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         }
         #endregion
 
-        #region Priate Fields
+        #region Private Fields
         private const string configPath = "GraphicBuilderSettingGroup/FavoriteColorSection";
         private const int defaultMaxColorCount = 500;
 		private const string maxColorCountPropertyName = "maxColorCount";

@@ -58,17 +58,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         private void BuildFillAndStrokeColorDictionary()
         {
             // Only non-blank names are added; a name made only of spaces counts as not configured.
-            foreach (Component ptcConfig in _componentConfigTable.Values)
+            foreach (Component componentConfig in _componentConfigTable.Values)
             {
-                if (ptcConfig.FillColorPropertyName != null && ptcConfig.FillColorPropertyName.Trim().Length != 0)
+                if (componentConfig.FillColorPropertyName != null && componentConfig.FillColorPropertyName.Trim().Length != 0)
                 {
                     // These colour dictionaries use Add, so when the helper is built a second time
                     // in the same process the static tables already hold the keys and Add throws.
-                    _fillColorPropertyNames.Add(ptcConfig.ComponentType, ptcConfig.FillColorPropertyName);
+                    _fillColorPropertyNames.Add(componentConfig.ComponentType, componentConfig.FillColorPropertyName);
                 }
-                if (ptcConfig.StrokeColorPropertyName != null && ptcConfig.StrokeColorPropertyName.Trim().Length != 0)
+                if (componentConfig.StrokeColorPropertyName != null && componentConfig.StrokeColorPropertyName.Trim().Length != 0)
                 {
-                    _strokeColorPropertyNames.Add(ptcConfig.ComponentType, ptcConfig.StrokeColorPropertyName);
+                    _strokeColorPropertyNames.Add(componentConfig.ComponentType, componentConfig.StrokeColorPropertyName);
                 }
             }
         }
@@ -85,11 +85,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
 
             if (null == componentCollection) return;
                 
-            foreach (Component ptcConfig in componentCollection.ComponentCollectionSet)
+            foreach (Component componentConfig in componentCollection.ComponentCollectionSet)
             {
                 // A duplicate ComponentType in config makes Add throw from the constructor, so
                 // Instance fails.
-                _componentConfigTable.Add(ptcConfig.ComponentType, ptcConfig);
+                _componentConfigTable.Add(componentConfig.ComponentType, componentConfig);
             }
 
         }

@@ -208,21 +208,21 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         /// keys owned by other providers are found; collects those. Example: on conflict with "A"
         /// and "B", the message is "Conflicted Key(s) found: A,B,".
         /// </summary>
-        static bool ResolveConflictKey(string providerName, SortedDictionary<string, object>.KeyCollection Keys, out string conflictedKeysExceptionMessage)
+        static bool ResolveConflictKey(string providerName, SortedDictionary<string, object>.KeyCollection keys, out string conflictedKeysExceptionMessage)
         {
             StringBuilder conflictedKeys = new StringBuilder();
             List<string> ownKeys = new List<string>();
             bool noConflict = true;
             conflictedKeysExceptionMessage = "";
-            foreach (var key in Keys)
+            foreach (var key in keys)
             {
                 if (!string.IsNullOrEmpty(key) && ConfigurationsCache.ContainsKey(key))
                 {
-                    ConfigurationItem registerdConfigurationItem;
-                    bool pass = ConfigurationsCache.TryGetValue(key, out registerdConfigurationItem);
+                    ConfigurationItem registeredConfigurationItem;
+                    bool pass = ConfigurationsCache.TryGetValue(key, out registeredConfigurationItem);
                     if (pass)
                     {
-                        if (pass == true && registerdConfigurationItem == null || (string.Compare(registerdConfigurationItem.ProviderName, providerName, true) == 0))
+                        if (pass == true && registeredConfigurationItem == null || (string.Compare(registeredConfigurationItem.ProviderName, providerName, true) == 0))
                         {
                             ownKeys.Add(key);
                         }
