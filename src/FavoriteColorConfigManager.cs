@@ -130,8 +130,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
                     data.Name = colorStr;
 
                     //  Use with name in Name.xx if it is avaiable, default is Color value
-                    string customName = (nameAttribute == null) ? data.Name : nameAttribute.Value;
-                    data.CustomName = customName;
+                    data.CustomName = (nameAttribute == null) ? data.Name : nameAttribute.Value;
                     exist = true;
                 }
                 catch (Exception ex)

@@ -124,8 +124,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
             // Lookup is by exact runtime type full name, so a subclass does not inherit its base
             // type's entry.
             string key = graphicsComponent.GetType().FullName;
-            bool check = _componentConfigTable.TryGetValue(key, out component);
-            if (check)
+            if (_componentConfigTable.TryGetValue(key, out component))
             {
                 return component.DisplayTabFillPropertyName;
             }

@@ -197,10 +197,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
         /// </summary>
         private static string GetExePath()
         {
-            Assembly sampleAssembly = Assembly.GetExecutingAssembly();
-
-            string applicationLocation = sampleAssembly.Location;
-            return applicationLocation;
+            return Assembly.GetExecutingAssembly().Location;
         }
 
         /// <summary>
@@ -222,7 +219,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                     bool pass = ConfigurationsCache.TryGetValue(key, out registeredConfigurationItem);
                     if (pass)
                     {
-                        if (pass == true && registeredConfigurationItem == null || (string.Compare(registeredConfigurationItem.ProviderName, providerName, true) == 0))
+                        if (registeredConfigurationItem == null || (string.Compare(registeredConfigurationItem.ProviderName, providerName, true) == 0))
                         {
                             ownKeys.Add(key);
                         }

@@ -275,8 +275,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                     try
                     {
                         // The five names go to ConfigAccess in the order written, under the HKLM
-                        // root and the fixed "Products" scope.
-                        int getValue = ConfigAccess.GetConfigAsInteger(
+                        // root and the fixed "Products" scope. When the value is not found the
+                        // default int.MinValue comes back as a real value, so a caller sees it
+                        // rather than a missing key.
+                        return ConfigAccess.GetConfigAsInteger(
                             RegistryKey.HKLM,
                             "Products",
                             regKeyNames[0],
@@ -286,9 +288,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                             regKeyNames[4],
                             DEFAULTREGKEYVALUE_INTEGER,
                             ref configSource);
-                        // When the value is not found the default int.MinValue comes back as a
-                        // real value, so a caller sees it rather than a missing key.
-                        return getValue;
                     }
                     catch
                     {
@@ -298,7 +297,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                 case STRINGDATATYPE:
                     try
                     { 
-                        string getString = ConfigAccess.GetConfigAsString(
+                        // A string that is not found comes back as "" and is stored, not dropped.
+                        return ConfigAccess.GetConfigAsString(
                             RegistryKey.HKLM,
                             "Products",
                             regKeyNames[0],
@@ -308,8 +308,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                             regKeyNames[4],
                             DEFAULTREGKEYVALUE_STRING,
                             ref configSource);
-                        // A string that is not found comes back as "" and is stored, not dropped.
-                        return getString;
                     }
                     catch
                     {
@@ -319,7 +317,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                 case BYTEARRAYDATATYPE:
                     try
                     {
-                        byte[] getBytes = ConfigAccess.GetConfigAsByteArray(
+                        // The byte array default is null, so a value that is not found is dropped
+                        // by the null check in ReadConfigType.
+                        return ConfigAccess.GetConfigAsByteArray(
                             RegistryKey.HKLM,
                             "Products",
                             regKeyNames[0],
@@ -329,10 +329,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
                             regKeyNames[4],
                             DEFAULTREGKEYVALUE_BYTEARRAY,
                             ref configSource);
-
-                        // The byte array default is null, so a value that is not found is dropped
-                        // by the null check in ReadConfigType.
-                        return getBytes;
                     }
                     catch
                     {
